@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ButtonClickGA : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    public void OnClick()
+    {
+
+    }
+}

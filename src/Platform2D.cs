@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class Platform2D : MonoBehaviour
+{
+	public Vector3 velocity{ get; protected set; }
+	
+	public Transform myTransform{get; protected set;}
+	
+	/// <summary>
+	/// The base platform never overrides, and subclasses return true to take over.
+	/// </summary>
+	public virtual bool overrideX
+	{
+		get
+		{
+			return false;
+		}
+	}
+	
+	public virtual bool overrideY
+	{
+		get
+		{
+			return false;
+		}
+	}
+	
+	public virtual bool overrideAnimation
+	{
+		get
+		{
+			return false;
+		}
+	}
+	
+	void Start ()
+	{
+		// The transform is cached before DoStart so subclasses can use myTransform there.
+		myTransform = transform;
+		
+		DoStart();
+	}
+
+	protected virtual void DoStart()
+	{
+	}
+	
+	void Update()
+	{
+		// Update only forwards to DoUpdate, and Move is not called from this class.
+		DoUpdate();
+	}
+	
+	protected virtual void Move()
+	{
+		// character movement...
+	}
+	
+ 	protected virtual void DoUpdate()
+	{
+		// character update...
+	}
+
+	/// <summary>
+	/// Called on the 'Collider Character Standing On'
+	/// before either the 'Character' (and/or it's parent) is parented by the platform,
+	/// OR when he's removed from the platform.
+	/// </summary>
+		
+	public virtual Transform ParentOnStand(PlayerControl character)
+	{
+		// Returning null means the base platform parents nothing.
+		return null;
+	}
+}

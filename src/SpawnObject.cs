@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/***
+ * Spawn Object
+ * 
+ * **/
+public class SpawnObject : MonoBehaviour {
+
+
+}

@@ -1,0 +1,18 @@
+// Host side of the stand-ins (not Unity API): returns the other libraries' in-memory state to a
+// new run when EngineHost.Reset is called.
+namespace UnityEngine
+{
+    internal static class LibraryState
+    {
+        internal static void Reset()
+        {
+            LeanTween.Reset();
+            PathologicalGames.PoolManager.Pools.Reset();
+            EasyTouch.SetEnabled(true);
+            GoogleMobileAds.Api.MobileAds.Reset();
+            Firebase.Analytics.FirebaseAnalytics.Reset();
+            GoogleAnalyticsV4.events.Clear();
+            UnityEngine.Advertisements.Advertisement.gameId = null;
+        }
+    }
+}

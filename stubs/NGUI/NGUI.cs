@@ -32,7 +32,8 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        factor = Mathf.Clamp01(factor + Time.unscaledDeltaTime / Mathf.Max(duration, 1e-4f));
+        factor += Time.unscaledDeltaTime / Mathf.Max(duration, 1e-4f);
+        if (factor > 0.9999f) factor = 1;
         OnUpdate(factor);
         if (factor < 1) return;
         enabled = false;

@@ -249,9 +249,9 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToList()) DestroyNow(c);
+                foreach (Component c in go.components.Where(c => !(c is Transform)).ToList()) DestroyNow(c);
                 go.transform.parent = null;
-                go.destroyed = true;
+                go.destroyed = go.transform.destroyed = true;
                 objects.Remove(go);
                 return;
             }

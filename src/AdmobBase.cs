@@ -275,7 +275,8 @@ public class AdmobBase : Singleton<AdmobBase>
     {
         if (countPopup + 1 < GetListPopup().Length)
         {
-            this.RequestInterstitial(GetListPopup()[countPopup + 1]);
+            countPopup++;
+            this.RequestInterstitial(GetListPopup()[countPopup]);
         }
 
         print("HandleInterstitialFailedToLoad event received with message: " + args.Message);

@@ -57,6 +57,7 @@ public class AdmobVideo : Singleton<AdmobVideo>
     {
 
         this.isRecievedReward = true;
+        Singleton<DialogRevival>.Instance.Revival();
     }
 
     private void HandleClosedVideoGold()

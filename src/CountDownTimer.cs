@@ -3,7 +3,7 @@ using UnityEngine;
 public class CountDownTimer : MonoBehaviour {
 	
 	/// <summary>
-	/// This is static, so it is not reset on scene load. It starts at 4 only once per run.
+	/// Static, so Awake starts it again at 4 in every scene.
 	/// </summary>
 	public static float myTimer = 4;
 	
@@ -11,7 +11,7 @@ public class CountDownTimer : MonoBehaviour {
 
     // Use this for initialization
     void Awake () {
-        
+        myTimer = 4;
 	}
 	
 	// Use this for initialization

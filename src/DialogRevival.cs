@@ -59,10 +59,10 @@ public class DialogRevival : Singleton<DialogRevival>
         // integer.
         if (int.Parse(Singleton<GameControler>.Instance.coinsLabel.text.ToString()) >= numberGems)
         {
-            // The price shown rises by 10 per gem revival, but only 10 is deducted each time.
+            // The price checked is taken, then it rises by 10 for the next gem revival.
+            int gems = int.Parse(Singleton<GameControler>.Instance.coinsLabel.text.ToString()) - numberGems;
             numberGems += 10;
             labelGems.text = numberGems.ToString();
-            int gems = int.Parse(Singleton<GameControler>.Instance.coinsLabel.text.ToString()) - 10;
             PlayerPrefs.SetInt("SumGems", gems);
             Singleton<GameControler>.Instance.coinsLabel.text = gems.ToString();
             Revival();

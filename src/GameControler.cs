@@ -62,6 +62,8 @@ public class GameControler : Singleton<GameControler>{
 		// levelCurrent is only set from build index 5 upward; lower scenes keep its default of 0.
 		if (level >= 5) {
 			levelCurrent = level - 4;
+			// Menu returns to this world's level select: levels 1-10 world 1, 11-20 world 2, 21-30 world 3.
+			PlayerPrefs.SetInt ("WorldLevel", (levelCurrent - 1) / 10 + 1);
 		}
 		// Picks music by level: 1-9 World1, 10 Boss1, 11-20 World2, 21-29 World3, 30 Boss3. Any
 		// other level leaves the current music playing.
@@ -214,6 +216,10 @@ public class GameControler : Singleton<GameControler>{
 		coinsLabel.text = PlayerPrefs.GetInt("SumGems") + num + "";
 	}
 
+	void Update(){
+		EscapeHandle ();
+	}
+
 	/// <summary>
 	/// flag toggles between pause and resume each time Escape is pressed.
 	/// </summary>
@@ -234,6 +240,7 @@ public class GameControler : Singleton<GameControler>{
 
 	public void ButtonResume(){
 		ResumeGame ();
+		Invoke ("DelayEasyTouch", 0.1f);
 	}
 
 	void DelayEasyTouch(){

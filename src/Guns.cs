@@ -29,9 +29,9 @@ public class Guns : MonoBehaviour
     public void ShotBullet()
     {
         AudioManager.instance.SoundShoot.play();
-        // When not facing right, the shot travels along +X unrotated. When facing right, it
-        // travels along -X with the sprite turned 180 degrees.
-        if (!playerCtrl.facingRight)
+        // Facing right, the shot travels along +X unrotated. Facing left, it travels along -X
+        // with the sprite turned 180 degrees.
+        if (playerCtrl.facingRight)
         {
             Rigidbody2D bulletInstance = Instantiate(rocket, transform.position,
                       Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;

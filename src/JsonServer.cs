@@ -20,7 +20,7 @@ public class JsonServer : Singleton<JsonServer>
 
   public static bool isDone;
   private int count;
-  private string url;
+  public string url = "http://config.example/gameadin/info18022019.php";
 
   void Awake()
   {
@@ -49,7 +49,6 @@ public class JsonServer : Singleton<JsonServer>
 
   IEnumerator Start()
   {
-    url = "http://config.example/gameadin/info18022019.php";
     WWW www = new WWW(url);
     yield return www;
 

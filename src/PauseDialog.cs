@@ -20,7 +20,7 @@ public class PauseDialog : MonoBehaviour
 	void OnMouseDown()
 	{
 		gameControler.ButtonPause();
-		// EasyTouch input stays off after pausing, and nothing here turns it back on.
+		// EasyTouch input stays off while paused; GameControler.ButtonResume turns it back on.
 		EasyTouch.SetEnabled(false);
 	}
 

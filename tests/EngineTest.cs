@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -8,19 +9,22 @@ using Xunit;
 
 /// <summary>
 /// Each test starts a new run: the engine stand-in reset, the scripts' static fields back to their
-/// initial values, and the level scenes registered.
+/// initial values (read before the first test), and the level scenes registered.
 /// </summary>
 public abstract class EngineTest
 {
+    static Dictionary<FieldInfo, object> initial;
+
     protected EngineTest()
     {
         EngineHost.Reset();
-        foreach (Type type in typeof(GameControler).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        if (initial == null)
         {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-            type.TypeInitializer?.Invoke(null, null);
+            initial = typeof(GameControler).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
         }
+        foreach (var field in initial) field.Key.SetValue(null, field.Value);
         LevelScene.Register();
     }
 

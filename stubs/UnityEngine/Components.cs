@@ -18,7 +18,6 @@ namespace UnityEngine
         public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float f ? f : 0; }
         /// <summary>A trigger is a bool parameter that stays set until the state machine uses it.</summary>
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters[name] = false; }
     }
 
     public class AudioClip : Object { }
@@ -26,8 +25,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop;
-        public float volume = 1f;
+        public bool mute;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void PlayDelayed(float delay) { Play(); }
@@ -37,7 +35,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Vector2 mainTextureOffset;
-        public Color color = Color.white;
     }
 
     public class Renderer : Behaviour
@@ -64,15 +61,13 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         readonly byte[] data;
-        public Texture2D(int width, int height) { data = new byte[0]; }
         internal Texture2D(byte[] data) { this.data = data; }
         public byte[] GetRawTextureData() { return data; }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Camera : Behaviour

@@ -293,7 +293,7 @@ namespace UnityEngine
         }
 
         // ---- clones ----
-        internal static T Clone<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
+        internal static T Clone<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -304,8 +304,8 @@ namespace UnityEngine
                 copy.name = source.name + "(Clone)";
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-                if (position.HasValue) copy.transform.position = position.Value;
-                if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+                copy.transform.position = position;
+                copy.transform.rotation = rotation;
             });
             return (T)map[original];
         }

@@ -35,10 +35,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.persistent = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return EngineHost.Clone(original, null, null);
-        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return EngineHost.Clone(original, position, rotation);
@@ -59,8 +55,6 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -72,7 +66,6 @@ namespace UnityEngine
         public int layer;
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
         {
@@ -114,22 +107,9 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>()
-        {
-            T own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform.children)
-            {
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy) return;
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
@@ -147,7 +127,6 @@ namespace UnityEngine
         {
             return FindGameObjectsWithTag(tag).FirstOrDefault();
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return EngineHost.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
@@ -162,10 +141,7 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public bool CompareTag(string tag) { return gameObject.tag == tag; }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
@@ -195,19 +171,12 @@ namespace UnityEngine
         {
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
         }
-        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName)
         {
             EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
         }
-        public bool IsInvoking(string methodName)
-        {
-            return EngineHost.invokes.Any(i => i.owner == this && i.method == methodName);
-        }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-        public void StopCoroutine(Coroutine routine) { EngineHost.coroutines.Remove(routine); }
-        public void StopAllCoroutines() { EngineHost.coroutines.RemoveAll(c => c.owner == this); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -241,7 +210,6 @@ namespace UnityEngine
         }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public void SetParent(Transform newParent)

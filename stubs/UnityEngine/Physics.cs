@@ -76,7 +76,6 @@ namespace UnityEngine
     }
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody2D : Component
     {
@@ -90,10 +89,7 @@ namespace UnityEngine
             set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
         /// <summary>A force acts for one fixed step: velocity += force * step / mass.</summary>
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            velocity += force * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f) / mass;
-        }
+        public void AddForce(Vector2 force) { velocity += force * Time.fixedDeltaTime / mass; }
     }
 
     public struct LayerMask
@@ -102,7 +98,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
         public static int NameToLayer(string layerName) { int l; return EngineHost.layers.TryGetValue(layerName, out l) ? l : -1; }
-        public static int GetMask(params string[] names) { return names.Sum(n => 1 << NameToLayer(n)); }
     }
 
     public struct RaycastHit2D

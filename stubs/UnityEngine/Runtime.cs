@@ -13,22 +13,20 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         internal static bool inFixedStep;
-        internal static double timeAsDouble, unscaled;
+        internal static double timeAsDouble;
         public static float time { get { return (float)timeAsDouble; } }
-        public static float unscaledTime { get { return (float)unscaled; } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameStep * timeScale; } }
         public static float unscaledDeltaTime { get { return frameStep; } }
-        public static int frameCount { get { return EngineHost.frameCount; } }
 
-        internal static void BeginFrame() { timeAsDouble += frameStep * timeScale; unscaled += frameStep; }
-        internal static void Reset() { timeScale = 1f; timeAsDouble = 0; unscaled = 0; inFixedStep = false; }
+        internal static void BeginFrame() { timeAsDouble += frameStep * timeScale; }
+        internal static void Reset() { timeScale = 1f; timeAsDouble = 0; inFixedStep = false; }
     }
 
     public enum KeyCode { None, Space, Escape, Return, E, LeftArrow, RightArrow, UpArrow, DownArrow }
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly Dictionary<string, KeyCode> names = new Dictionary<string, KeyCode>
         {
             { "space", KeyCode.Space }, { "escape", KeyCode.Escape }, { "return", KeyCode.Return }, { "e", KeyCode.E },
@@ -36,16 +34,15 @@ namespace UnityEngine
         };
 
         internal static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
-        internal static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
-        internal static void EndFrame() { down.Clear(); up.Clear(); }
-        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); }
+        internal static void Release(KeyCode key) { held.Remove(key); }
+        internal static void EndFrame() { down.Clear(); }
+        internal static void Reset() { held.Clear(); down.Clear(); }
 
         static KeyCode Key(string name) { KeyCode k; return names.TryGetValue(name, out k) ? k : KeyCode.None; }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Key(name)); }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKey(string name) { return GetKey(Key(name)); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
         public static float GetAxis(string axisName)
         {
@@ -66,16 +63,12 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
     }

@@ -133,6 +133,12 @@ public class HeroTests : EngineTest
         EngineHost.Frame();
         Assert.True(Physics2D.GetIgnoreLayerCollision(8, 9));
         Assert.True(runner.GetComponent<Animator>().GetBool("Jumping"));
+        GameObject water = LevelScene.Make("Water", Vector3.zero, typeof(BoxCollider2D));
+        water.tag = "Water";
+        runner.SendMessage("OnTriggerEnter2D", water.GetComponent<Collider2D>());
+        Assert.Equal("WaterEffect(Clone)", Find("Items").transform.GetChild(0).name);
+        Assert.NotNull(Find("DialogLevelFail"));
+        Singleton<DialogLevelFail>.Instance.GetComponent<DialogManager>().ExitDialog();
         runner.transform.position = new Vector3(5, -6);
         EngineHost.Frame();
         Assert.NotNull(Find("DialogLevelFail"));

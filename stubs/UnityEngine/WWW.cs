@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             Interlocked.Increment(ref pending);
             request = Fetch(url);
         }
@@ -33,7 +32,6 @@ namespace UnityEngine
             finally { Interlocked.Decrement(ref pending); }
         }
 
-        public string url { get; }
         public bool isDone { get { return request.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
         public string error

@@ -38,13 +38,6 @@ public class BossTests : EngineTest
         return boss;
     }
 
-    static void Hit(Component boss, string tag)
-    {
-        GameObject shot = LevelScene.Make(tag, new Vector3(50, 50), typeof(BoxCollider2D));
-        shot.tag = tag;
-        boss.SendMessage("OnTriggerEnter2D", shot.GetComponent<Collider2D>());
-    }
-
     [Fact]
     public void BossBarFallsPerHitAndTheWitchEndingRunsOnItsTimers()
     {

@@ -13,15 +13,6 @@ public class EnemyTests : EngineTest
         player = Find("Player");
     }
 
-    static GameObject Tagged(string tag)
-    {
-        GameObject go = LevelScene.Make(tag, new Vector3(50, 50), typeof(BoxCollider2D));
-        go.tag = tag;
-        return go;
-    }
-
-    static void Hit(GameObject target, string tag) { target.SendMessage("OnTriggerEnter2D", Tagged(tag).GetComponent<Collider2D>()); }
-
     static GameObject Body(string name, float x, params System.Type[] scripts)
     {
         GameObject go = LevelScene.Make(name, new Vector3(x, 0), typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(Animator), typeof(SpriteRenderer));
@@ -44,13 +35,13 @@ public class EnemyTests : EngineTest
 
         monster.SendMessage("OnCollisionEnter2D", new Collision2D(player.GetComponent<Collider2D>()));
         Assert.Equal(0.9f, Health, 3);
-        Hit(monster.gameObject, "HitCheck");
+        Hit(monster, "HitCheck");
         Assert.Equal(1, monster.directionRaycast);
         Assert.Equal(-1f, monster.transform.localScale.x);
 
-        Hit(monster.gameObject, "Bullet");
+        Hit(monster, "Bullet");
         Assert.False(monster.isDead);
-        Hit(monster.gameObject, "Bullet");
+        Hit(monster, "Bullet");
         Assert.True(monster.isDead);
         Assert.False(monster.GetComponent<Collider2D>().enabled);
         Assert.Equal(2, Find("Items").transform.childCount);
@@ -65,7 +56,7 @@ public class EnemyTests : EngineTest
         Enemy still = Body("Enemy2", 40, typeof(Enemy)).GetComponent<Enemy>();
         still.typeMonster = 2;
         EngineHost.Frame();
-        for (int i = 0; i < 3; i++) { Hit(monster.gameObject, "Attack"); Hit(still.gameObject, "Attack"); }
+        for (int i = 0; i < 3; i++) { Hit(monster, "Attack"); Hit(still, "Attack"); }
         Assert.True(monster.isDead && monster.GetComponent<Collider2D>().isTrigger);
         Assert.Equal(-1f, still.HP);
         EngineHost.Run(2.1f);
@@ -85,10 +76,10 @@ public class EnemyTests : EngineTest
         Assert.Equal(2f, enemy.transform.position.x, 2);
         EngineHost.Run(0.5f);
         Assert.Equal(1f, enemy.transform.position.x, 2);
-        Hit(enemy, "Player");
+        Hit(enemy.transform, "Player");
         Assert.Equal(0.95f, Health, 3);
-        Hit(enemy, "Bullet");
-        Hit(enemy, "Attack");
+        Hit(enemy.transform, "Bullet");
+        Hit(enemy.transform, "Attack");
         Assert.False(walk.enabled);
         Assert.True(enemy.GetComponent<Animator>().GetBool("Dead"));
         EngineHost.Run(2.02f);
@@ -175,10 +166,10 @@ public class EnemyTests : EngineTest
 
         BulletShot bullet = LevelScene.Make("Bullet", Vector3.zero, typeof(BoxCollider2D)).AddComponent<BulletShot>();
         bullet.explosion = explosion;
-        Hit(bullet.gameObject, "Coins");
+        Hit(bullet, "Coins");
         EngineHost.Frame();
         Assert.True(bullet != null);
-        Hit(bullet.gameObject, "Monster");
+        Hit(bullet, "Monster");
         EngineHost.Frame();
         Assert.True(bullet == null);
         Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Boom(Clone)"));

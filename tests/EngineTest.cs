@@ -28,6 +28,20 @@ public abstract class EngineTest
         LevelScene.Register();
     }
 
+    /// <summary>A collider with the tag, away from everything.</summary>
+    protected static GameObject Tagged(string tag)
+    {
+        GameObject go = LevelScene.Make(tag, new Vector3(50, 50), typeof(BoxCollider2D));
+        go.tag = tag;
+        return go;
+    }
+
+    /// <summary>The trigger contact of a tagged collider with the target, as the engine reports it.</summary>
+    protected static void Hit(Component target, string tag)
+    {
+        target.SendMessage("OnTriggerEnter2D", Tagged(tag).GetComponent<Collider2D>());
+    }
+
     protected static GameObject Find(string name) { return GameObject.Find(name); }
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }

@@ -133,9 +133,7 @@ public class HeroTests : EngineTest
         EngineHost.Frame();
         Assert.True(Physics2D.GetIgnoreLayerCollision(8, 9));
         Assert.True(runner.GetComponent<Animator>().GetBool("Jumping"));
-        GameObject water = LevelScene.Make("Water", Vector3.zero, typeof(BoxCollider2D));
-        water.tag = "Water";
-        runner.SendMessage("OnTriggerEnter2D", water.GetComponent<Collider2D>());
+        Hit(runner.transform, "Water");
         Assert.Equal("WaterEffect(Clone)", Find("Items").transform.GetChild(0).name);
         Assert.NotNull(Find("DialogLevelFail"));
         Singleton<DialogLevelFail>.Instance.GetComponent<DialogManager>().ExitDialog();
@@ -143,10 +141,8 @@ public class HeroTests : EngineTest
         EngineHost.Frame();
         Assert.NotNull(Find("DialogLevelFail"));
 
-        GameObject flag = LevelScene.Make("Flag", Vector3.zero, typeof(BoxCollider2D));
-        flag.tag = "Flag";
         runner.transform.position = Vector3.zero;
-        runner.SendMessage("OnTriggerEnter2D", flag.GetComponent<Collider2D>());
+        Hit(runner.transform, "Flag");
         EngineHost.Frame();
         Assert.NotNull(Find("DialogVictory"));
     }

@@ -77,9 +77,7 @@ public class PlatformTests : EngineTest
         platform.direct = 1; platform.speed = 2;
         EngineHost.Run(1f);
         Assert.Equal(2f, platform.transform.position.y, 2);
-        GameObject check = LevelScene.Make("Check", Vector3.zero, typeof(BoxCollider2D));
-        check.tag = "HitCheck";
-        platform.SendMessage("OnTriggerEnter2D", check.GetComponent<Collider2D>());
+        Hit(platform, "HitCheck");
         EngineHost.Run(1f);
         Assert.Equal(2f, platform.transform.position.y, 2);
     }

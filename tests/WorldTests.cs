@@ -33,8 +33,7 @@ public class WorldTests : EngineTest
         Assert.True(boxes[0].GetComponent<Collider2D>().enabled);
         player.transform.position = new Vector3(0, 1);
         boxes[0].SendMessage("OnCollisionEnter2D", new Collision2D(player.GetComponent<Collider2D>()));
-        GameObject bullet = LevelScene.Make("Bullet", Vector3.zero, typeof(BoxCollider2D));
-        bullet.tag = "Bullet";
+        GameObject bullet = Tagged("Bullet");
         boxes[1].SendMessage("OnCollisionEnter2D", new Collision2D(bullet.GetComponent<Collider2D>()));
         foreach (BreakBoxOld box in boxes)
         {

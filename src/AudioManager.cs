@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Background music and the sound effects, each loaded by name from Resources.
+/// Background music and the sound effects, each loaded by name from Resources. The first copy
+/// plays on from scene to scene, starting with the menu music.
 /// </summary>
 public class AudioManager : MonoBehaviour
 {
@@ -11,7 +12,14 @@ public class AudioManager : MonoBehaviour
 
     void Awake()
     {
+        // Copies from reloaded scenes destroy themselves and leave the music alone.
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
+        DontDestroyOnLoad(gameObject);
         bgMusic = gameObject.AddComponent<AudioSource>();
         SoundJump = new SoundEffect(gameObject, "Jump");
         SoundHurt = new SoundEffect(gameObject, "Hurt");
@@ -21,6 +29,7 @@ public class AudioManager : MonoBehaviour
         SoundFireWork = new SoundEffect(gameObject, "FireWork");
         SoundMonsterHurt1 = new SoundEffect(gameObject, "MonsterHurt1");
         SoundPlayerAttack = new SoundEffect(gameObject, "PlayerAttack");
+        LoadBGMusic("Menu");
     }
 
     /// <summary>

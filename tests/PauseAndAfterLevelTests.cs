@@ -89,7 +89,10 @@ public class PauseAndAfterLevelTests : EngineTest
             GameControler.Instance.ButtonMenu();
             EngineHost.Run(1.52f);
             Assert.Equal(select[i], SceneManager.GetActiveScene().name);
-            Assert.Equal("Menu", AudioManager.instance.bgMusic.clip.name);
+            AudioManager music = Assert.Single(Object.FindObjectsOfType<AudioManager>());
+            Assert.True(music != null && music == AudioManager.instance);
+            Assert.Equal("Menu", music.bgMusic.clip.name);
+            Assert.True(music.bgMusic.isPlaying);
         }
     }
 }

@@ -26,18 +26,15 @@ public class BackAndForthPlatform : MonoBehaviour
 
     void Update()
     {
-        // On reaching a bound, the player (not the platform) is snapped to the bound's x, and the
-        // platform's velocity is reversed.
+        // On reaching a bound, the platform is snapped to the bound's x and its velocity is reversed.
         if (this.transform.position.x >= rightBound)
         {
-            PlayerControl.instancePlayer.transform.position = new Vector3(rightBound, PlayerControl.instancePlayer.transform.position.y, PlayerControl.instancePlayer.transform.position.z);
-            // Reverses only on crossing a bound, so a platform starting outside the range keeps
-            // being pushed back each frame until inside.
+            this.transform.position = new Vector3(rightBound, this.transform.position.y, this.transform.position.z);
             this.GetComponent<Rigidbody2D>().velocity = new Vector3(-1 * speed, 0, 0);
         }
         else if (this.transform.position.x <= leftBound)
         {
-            PlayerControl.instancePlayer.transform.position = new Vector3(leftBound, PlayerControl.instancePlayer.transform.position.y, PlayerControl.instancePlayer.transform.position.z);
+            this.transform.position = new Vector3(leftBound, this.transform.position.y, this.transform.position.z);
             this.GetComponent<Rigidbody2D>().velocity = new Vector3(speed, 0, 0);
         }
     }

@@ -47,13 +47,14 @@ public class Platform2D : MonoBehaviour
 	
 	void Update()
 	{
-		// Update only forwards to DoUpdate, and Move is not called from this class.
+		Move();
 		DoUpdate();
 	}
 	
 	protected virtual void Move()
 	{
-		// character movement...
+		// The platform moves by its velocity, scaled by the frame's time.
+		myTransform.position += velocity * Time.deltaTime;
 	}
 	
  	protected virtual void DoUpdate()

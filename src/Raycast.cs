@@ -178,12 +178,12 @@ public class Raycast : MonoBehaviour
             // Only with detectOnHead does something above the monster turn it toward the player.
             if (player.transform.position.x < cacheTranform.position.x && detectOnHead)
             {
-                transform.localScale = new Vector2(-1, 1);
+                transform.localScale = new Vector2(1, 1);
                 directionRaycast = -1;
             }
             if (player.transform.position.x > cacheTranform.position.x && detectOnHead)
             {
-                transform.localScale = new Vector2(1, 1);
+                transform.localScale = new Vector2(-1, 1);
                 directionRaycast = 1;
             }
         }

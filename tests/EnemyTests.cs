@@ -38,6 +38,11 @@ public class EnemyTests : EngineTest
         Hit(monster, "HitCheck");
         Assert.Equal(1, monster.directionRaycast);
         Assert.Equal(-1f, monster.transform.localScale.x);
+        monster.detectOnHead = true;
+        player.transform.position = new Vector3(4.8f, 1);
+        EngineHost.Run(0.1f);
+        Assert.Equal(-1, monster.directionRaycast);
+        Assert.True(monster.GetComponent<Rigidbody2D>().velocity.x < 0);
 
         Hit(monster, "Bullet");
         Assert.False(monster.isDead);

@@ -51,9 +51,12 @@ public class PlatformTests : EngineTest
         plain.transform.position = new Vector3(2.5f, 0);
         EngineHost.Frame();
         Assert.Equal(3f, body.GetComponent<Rigidbody2D>().velocity.x);
-        Assert.Equal(-2f, player.transform.position.x);
+        Assert.Equal(-2f, body.transform.position.x);
+        Assert.Equal(0f, player.transform.position.x);
         Assert.Equal(-3f, platform2D.velocity.x);
         Assert.Equal(2f, plain.transform.position.x);
+        EngineHost.Run(0.5f);
+        Assert.Equal(0.5f, plain.transform.position.x, 2);
         Assert.Same(plain.transform, platform2D.ParentOnStand(player.GetComponent<PlayerControl>()));
     }
 

@@ -10,6 +10,7 @@ namespace UnityEngine
             PathologicalGames.PoolManager.Pools.Reset();
             EasyTouch.SetEnabled(true);
             GoogleMobileAds.Api.MobileAds.Reset();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
             Firebase.Analytics.FirebaseAnalytics.Reset();
             GoogleAnalyticsV4.events.Clear();
             UnityEngine.Advertisements.Advertisement.gameId = null;

@@ -13,7 +13,7 @@ public class DespawnObject : MonoBehaviour {
 		PathologicalGames.PoolManager.Pools["Items"].Despawn( gameObject.transform, 0.5f);
 	}
 
-	void Update(){
+	void OnEnable(){
 		PathologicalGames.PoolManager.Pools["Items"].Despawn( gameObject.transform, 0.5f);
 	}
 

@@ -33,6 +33,7 @@ public class GooglePlayService : Singleton<GooglePlayService>
             if (success)
             {
                 print("Success");
+                AddScoreLeaderBoard(PlayerPrefs.GetInt("LevelLast"));
 
             }
             else

@@ -82,7 +82,7 @@ public class JsonServer : Singleton<JsonServer>
       }
     }
 
-    if (count == listData.Count)
+    if (listData != null && count == listData.Count)
     {
       isDone = true;
     }

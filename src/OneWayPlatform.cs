@@ -20,6 +20,7 @@ public class OneWayPlatform : MonoBehaviour
 			// up through it. It returns 0.2 s after they are at or above it.
 			if (player.transform.position.y < transform.position.y )
 			{
+				CancelInvoke("DelayCollider");
 				gameObject.GetComponent<Collider2D>().enabled = false;
 			}
 			else
@@ -32,6 +33,7 @@ public class OneWayPlatform : MonoBehaviour
 			// Either player below turns the one shared collider off for both.
 			if (player1.transform.position.y < transform.position.y )
 			{
+				CancelInvoke("DelayCollider");
 				gameObject.GetComponent<Collider2D>().enabled = false;
 			}
 			else

@@ -62,8 +62,9 @@ public class PlayerControl : MonoBehaviour
     }
     public void PlayerDead()
     {
-        // Dies only once health has dropped to 0 or below; callers subtract health first.
-        if (HandleProgressBarPlayer.valueProcess <= 0)
+        // Dies only once health has dropped to 0 or below; callers subtract health first. A death
+        // already under way is not started again.
+        if (HandleProgressBarPlayer.valueProcess <= 0 && !IsInvoking("DelayLevelFail"))
         {
             anim.SetTrigger("Die");
             Invoke("DelayLevelFail", 1.5f);
@@ -221,10 +222,10 @@ public class PlayerControl : MonoBehaviour
     }
     public void EnergyPlayer()
     {
-        // Adds 0.5 with no upper clamp, so 0.9 becomes 1.4.
+        // Adds 0.5, up to the full bar (1).
         if (HandleProgressBarPlayer.valueProcess < 1)
         {
-            HandleProgressBarPlayer.valueProcess += 0.5f;
+            HandleProgressBarPlayer.valueProcess = Mathf.Min(1, HandleProgressBarPlayer.valueProcess + 0.5f);
             HandleProgressBarPlayer.slider.value = HandleProgressBarPlayer.valueProcess;
         }
     }

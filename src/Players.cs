@@ -18,6 +18,7 @@ public class Players : MonoBehaviour
     GameControler gameControler;
 
     public static bool isGrounded = false;
+    bool fellOut;
 
     private enum CharacterStates
     {
@@ -48,9 +49,10 @@ public class Players : MonoBehaviour
             Debug.Log("jump button");
             UpdateJumpHandler();
         }
-        // Falling below y -5 calls the fail dialog every frame while below.
-        if (transform.position.y < -5)
+        // Falling below y -5 calls the fail dialog once.
+        if (transform.position.y < -5 && !fellOut)
         {
+            fellOut = true;
             DelegateManager.CallDialog(false);
         }
     }

@@ -197,6 +197,10 @@ public class Raycast : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D coll)
     {
+        if (isDead)
+        {
+            return;
+        }
         if (coll.gameObject.tag == "HitCheck")
         {
             // Reversing both the ray and scale keeps the probe pointed where the monster walks.

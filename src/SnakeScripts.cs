@@ -48,6 +48,10 @@ public class SnakeScripts : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().gravityScale = 1;
 			speedPlayer = 0;
 			Invoke ("DelayDestroy", 2f);
+			Collider2D[]col = GetComponents<Collider2D>();
+			foreach(Collider2D c2 in col){
+				c2.enabled = false;
+			}
 		}
 	}
 

@@ -2,20 +2,21 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 /// <summary>
-/// Keeps one instance across scene loads; the static Instance is set before the duplicate check, so
-/// a later copy briefly overwrites it before destroying itself.
+/// Keeps one instance across scene loads; a later copy destroys itself and leaves Instance on the
+/// kept one.
 /// </summary>
 public class UnityVideoAds : MonoBehaviour
 {
     public static UnityVideoAds Instance;
     private void Awake()
     {
-        Instance = this;
         DontDestroyOnLoad(this);
         if (FindObjectsOfType(GetType()).Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
+        Instance = this;
     }
     public void InitUnityAds()
     {

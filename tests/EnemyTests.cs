@@ -63,6 +63,8 @@ public class EnemyTests : EngineTest
         EngineHost.Frame();
         for (int i = 0; i < 3; i++) { Hit(monster, "Attack"); Hit(still, "Attack"); }
         Assert.True(monster.isDead && monster.GetComponent<Collider2D>().isTrigger);
+        Hit(monster, "Player");
+        Assert.Equal(1f, Health);
         Assert.Equal(-1f, still.HP);
         EngineHost.Run(2.1f);
         Assert.Equal(0f, monster.GetComponent<SpriteRenderer>().color.a, 2);
@@ -109,6 +111,11 @@ public class EnemyTests : EngineTest
         Assert.Equal(0.95f, Health, 3);
         EngineHost.Run(2.02f);
         Assert.True(snake == null);
+
+        SnakeScripts shot = Body("Snake2", 20, typeof(SnakeScripts)).GetComponent<SnakeScripts>();
+        EngineHost.Frame();
+        Hit(shot, "Bullet");
+        Assert.False(shot.GetComponent<Collider2D>().enabled);
     }
 
     [Fact]

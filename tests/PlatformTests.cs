@@ -63,6 +63,7 @@ public class PlatformTests : EngineTest
     [Fact]
     public void OneWayPlatformLetsTheHeroThroughFromBelow()
     {
+        GameObject second = LevelScene.Make("Player1", new Vector3(0, 2));
         GameObject platform = LevelScene.Make("OneWay", new Vector3(0, 1), typeof(BoxCollider2D), typeof(OneWayPlatform));
         EngineHost.Frame();
         Assert.False(platform.GetComponent<Collider2D>().enabled);
@@ -71,6 +72,10 @@ public class PlatformTests : EngineTest
         Assert.False(platform.GetComponent<Collider2D>().enabled);
         EngineHost.Run(0.14f);
         Assert.True(platform.GetComponent<Collider2D>().enabled);
+
+        second.transform.position = Vector3.zero;
+        EngineHost.Run(0.3f);
+        Assert.False(platform.GetComponent<Collider2D>().enabled);
     }
 
     [Fact]

@@ -87,7 +87,10 @@ public class ReviveTests : EngineTest
     public void WithoutCheckpointOrAfterThreeRevivalsTheFailDialogOpens()
     {
         Load(100);
-        Die();
+        player.GetComponent<PlayerControl>().HeathPlayer(1f);
+        player.SendMessage("OnTriggerStay2D", Tagged("Fire").GetComponent<Collider2D>());
+        EngineHost.Run(1.52f);
+        Assert.Single(Firebase.Analytics.FirebaseAnalytics.events, e => e.StartsWith("level_lost"));
         Assert.True(Open("DialogLevelFail"));
         Assert.False(Open("DialogRevival"));
 

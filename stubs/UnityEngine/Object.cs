@@ -175,6 +175,7 @@ namespace UnityEngine
         {
             EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
         }
+        public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 
